@@ -76,6 +76,7 @@ namespace K3FileManager
         {
             try
             {
+                layoutControlGroup2.CustomButtonClick -= layoutControlGroup2_CustomButtonClick;
                 layoutControlGroup2.CustomButtonClick += layoutControlGroup2_CustomButtonClick;
                 uow ??= globaleWerte.Instance().dbConnect.GetNewUnitOfWork();
                 allCents ??= new XPCollection<centralGeneratedDocuments>();
@@ -371,7 +372,7 @@ namespace K3FileManager
             this.Cursor = Cursors.WaitCursor;
             foreach (centralStorageEngine c in cent1)
             {
-                if (c.DocName.Contains(docName))
+                if (c.DocName.Replace(c.docExt, "") == docName)
                 {
                     using (var ms = new MemoryStream(c.doc))
                     {
