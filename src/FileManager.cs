@@ -306,6 +306,8 @@ namespace K3FileManager
                     dataE = dbLookUp.getCentralGeneratedDocsByID(cent.centralStorageID);
                     System.Diagnostics.Process proc = new System.Diagnostics.Process();
                     proc.StartInfo.FileName = dataE.GetFilePath();
+                    // Mono's shell execute hands no file to the desktop's program: xdg-open does that there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) proc.StartInfo = new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + proc.StartInfo.FileName + "\"");
                     proc.Start();
                     break;
             }

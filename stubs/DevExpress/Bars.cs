@@ -74,9 +74,11 @@ namespace DevExpress.XtraBars
         public void BeginInit() { }
         public void EndInit() { }
 
+        readonly ContextMenuStrip menu = new ContextMenuStrip();
+
         public void ShowPopup(Point screenPoint)
         {
-            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Clear();
             foreach (BarItem item in ItemLinks)
                 menu.Items.Add(item.Caption, null, (s, e) => item.PerformClick());
             menu.Show(screenPoint);

@@ -1,5 +1,6 @@
 // Stands in for the control suite's grid view: rows read by reflection, one grouping level, check-box selection, XML layouts.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -23,30 +24,28 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsView { public bool RowAutoHeight { get; set; } public bool ShowAutoFilterRow { get; set; } }
 
     // Row handles: data rows 0..n-1 in displayed order, group rows -1, -2, ... in displayed order.
+    // Every reload clears the selection and focuses the first displayed row.
     public class GridView : BaseView
     {
-        const int Invalid = GridControl.InvalidRowHandle;
-        static readonly Brush GroupBack = new SolidBrush(Color.FromArgb(238, 238, 238)), SelectedBack = new SolidBrush(Color.FromArgb(204, 228, 247));
-        static readonly Pen LinePen = new Pen(Color.FromArgb(222, 222, 222)), DropPen = new Pen(SystemColors.Highlight, 2), CheckPen = new Pen(Color.Black, 2);
+        const int RowHeight = 20, HeaderHeight = 22;
 
         class Group { public string Key; public int First, Count; public bool Expanded; }
 
-        List<object> source = new List<object>(), rows = new List<object>();
+        List<object> rows = new List<object>();
         readonly List<Group> groups = new List<Group>();
-        readonly List<int> layout = new List<int>();
-        readonly HashSet<object> selected = new HashSet<object>();
+        readonly List<int> lines = new List<int>();
+        readonly HashSet<int> selected = new HashSet<int>();
+        readonly AppearanceObject appearance = new AppearanceObject();
         GridColumn groupColumn, resizeColumn, dragColumn;
-        int groupCount, focused = Invalid, anchor = Invalid, dragStartX, dragX, resizeStartWidth;
-        bool initializing, lastDownOnRow = true;
+        int focused = GridControl.InvalidRowHandle, dragStartX, resizeStartWidth;
 
-        public GridView() { Columns = new GridColumnCollection(this); }
-
-        public GridColumnCollection Columns { get; }
+        public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
         public Rectangle CustomizationFormBounds { get; set; }
         public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
+        public int GroupCount { get; set; }
 
         public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
         public event RowAllowEventHandler GroupRowCollapsing;
@@ -54,66 +53,30 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MouseEventHandler MouseMove;
         public event EventHandler DoubleClick;
 
-        public int GroupCount
+        internal override void Attach(GridControl control)
         {
-            get => groupCount;
-            set
-            {
-                groupCount = Math.Max(0, value);
-                if (!initializing) Regroup(false);
-            }
+            base.Attach(control);
+            control.Paint += (s, e) => Draw(e.Graphics);
+            control.Resize += (s, e) => LayoutChanged();
+            control.MouseDown += OnMouseDown;
+            control.MouseMove += OnMouseMove;
+            control.MouseUp += OnMouseUp;
+            control.MouseWheel += OnMouseWheel;
+            control.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
         }
 
-        public override void BeginInit() => initializing = true;
+        Group GroupOf(int rowHandle) => groups.ElementAtOrDefault(-rowHandle - 1);
 
-        public override void EndInit()
-        {
-            initializing = false;
-            Regroup(false);
-        }
+        public object GetRow(int rowHandle) => rowHandle >= 0 ? rows.ElementAtOrDefault(rowHandle) : GroupOf(rowHandle) is Group group ? rows[group.First] : null;
 
-        internal override void Attach(GridControl gc)
-        {
-            if (gc == GridControl) return;
-            base.Attach(gc);
-            gc.Paint += (s, e) => Draw(e.Graphics);
-            gc.Resize += (s, e) => LayoutChanged();
-            gc.FontChanged += (s, e) => LayoutChanged();
-            gc.MouseDown += (s, e) => OnMouseDown(e);
-            gc.MouseMove += (s, e) => OnMouseMove(e);
-            gc.MouseUp += (s, e) => OnMouseUp(e);
-            gc.MouseWheel += (s, e) => Scroll(gc.VScroll.Value - Math.Sign(e.Delta) * 3);
-            gc.DoubleClick += (s, e) => { if (lastDownOnRow) DoubleClick?.Invoke(this, EventArgs.Empty); };
-            gc.KeyDown += (s, e) => OnKeyDown(e);
-        }
+        public bool GetRowExpanded(int rowHandle) => GroupOf(rowHandle)?.Expanded == true;
 
-        // ---- rows, focus and selection ----
-
-        bool IsData(int h) => h >= 0 && h < rows.Count;
-        bool IsGroup(int h) => h < 0 && h != Invalid && -h - 1 < groups.Count;
-        Group GroupOf(int h) => IsGroup(h) ? groups[-h - 1] : groups.FirstOrDefault(g => h >= g.First && h < g.First + g.Count);
-
-        public object GetRow(int rowHandle) => IsData(rowHandle) ? rows[rowHandle] : IsGroup(rowHandle) ? rows[groups[-rowHandle - 1].First] : null;
-
-        public bool GetRowExpanded(int rowHandle) => IsGroup(rowHandle) && groups[-rowHandle - 1].Expanded;
-
-        // Focusing a data row of a collapsed group expands the group; an invalid handle is ignored.
         public int FocusedRowHandle
         {
             get => focused;
             set
             {
-                if (!IsData(value) && !IsGroup(value)) return;
-                Group g = IsData(value) ? GroupOf(value) : null;
-                if (g != null && !g.Expanded)
-                {
-                    g.Expanded = true;
-                    LayoutChanged();
-                }
                 focused = value;
-                int line = layout.IndexOf(value), top = Top;
-                if (line >= 0)
-                    Scroll(line < top ? line : line >= top + PageLines ? line - PageLines + 1 : top);
                 Redraw();
             }
         }
@@ -124,13 +87,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             LayoutChanged();
         }
 
-        public int[] GetSelectedRows() => Enumerable.Range(0, rows.Count).Where(i => selected.Contains(rows[i])).ToArray();
+        public int[] GetSelectedRows() => selected.OrderBy(h => h).ToArray();
 
         public void SelectRow(int rowHandle)
         {
-            if (!IsData(rowHandle)) return;
-            if (!OptionsSelection.MultiSelect) selected.Clear();
-            selected.Add(rows[rowHandle]);
+            selected.Add(rowHandle);
             Redraw();
         }
 
@@ -140,352 +101,216 @@ namespace DevExpress.XtraGrid.Views.Grid
             Redraw();
         }
 
-        // reset (new data source): selection cleared and the first row focused; otherwise both follow their objects.
-        internal override void Reload(bool reset)
+        // Groups by the first sort column's text; groups start collapsed until EndGrouping's handlers expand them.
+        internal override void Reload()
         {
-            source = GridControl?.ReadSource() ?? new List<object>();
-            if (reset)
-                selected.Clear();
-            else
-                selected.IntersectWith(source);
-            Regroup(reset);
-        }
-
-        // Groups by the first sort column's text (stable, empty first); groups start collapsed until EndGrouping's handlers expand them.
-        void Regroup(bool reset)
-        {
-            object focusRow = !reset && IsData(focused) ? rows[focused] : null;
-            string focusKey = !reset && IsGroup(focused) ? groups[-focused - 1].Key : null;
-            groupColumn = groupCount > 0 && SortInfo.Count > 0 ? SortInfo[0].Column : null;
-            rows = groupColumn == null ? new List<object>(source)
-                : SortInfo[0].SortOrder == ColumnSortOrder.Descending ? source.OrderByDescending(o => CellText(o, groupColumn), StringComparer.CurrentCulture).ToList()
-                : source.OrderBy(o => CellText(o, groupColumn), StringComparer.CurrentCulture).ToList();
+            rows = GridControl.DataSource is IEnumerable items ? items.Cast<object>().ToList() : new List<object>();
+            groupColumn = GroupCount > 0 && SortInfo.Count > 0 ? SortInfo[0].Column : null;
             groups.Clear();
+            if (groupColumn != null)
+                rows = rows.OrderBy(row => Text(ReadField(row, groupColumn.FieldName)), StringComparer.CurrentCulture).ToList();
             for (int i = 0; groupColumn != null && i < rows.Count; i++)
             {
-                string key = CellText(rows[i], groupColumn);
-                if (groups.Count == 0 || groups[groups.Count - 1].Key != key)
+                string key = Text(ReadField(rows[i], groupColumn.FieldName));
+                if (groups.Count == 0 || groups.Last().Key != key)
                     groups.Add(new Group { Key = key, First = i });
-                groups[groups.Count - 1].Count++;
+                groups.Last().Count++;
             }
-            BuildLayout();
-            focused = layout.Count > 0 ? layout[0] : Invalid;
-            anchor = Invalid;
+            selected.Clear();
+            focused = groups.Count > 0 ? -1 : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
             if (groupColumn != null)
                 EndGrouping?.Invoke(this, EventArgs.Empty);
-            int row = focusRow == null ? -1 : rows.FindIndex(o => ReferenceEquals(o, focusRow));
-            int group = focusKey == null ? -1 : groups.FindIndex(g => g.Key == focusKey);
-            Group rowGroup = row >= 0 ? GroupOf(row) : null;
-            if (rowGroup != null && !rowGroup.Expanded)
-            {
-                group = groups.IndexOf(rowGroup);
-                row = -1;
-            }
-            focused = row >= 0 ? row : group >= 0 ? -group - 1 : focused;
             LayoutChanged();
         }
 
-        void BuildLayout()
+        void ToggleGroup(int rowHandle)
         {
-            layout.Clear();
-            if (groupColumn == null)
-                layout.AddRange(Enumerable.Range(0, rows.Count));
-            for (int i = 0; i < groups.Count; i++)
-            {
-                layout.Add(-i - 1);
-                if (groups[i].Expanded)
-                    layout.AddRange(Enumerable.Range(groups[i].First, groups[i].Count));
-            }
-        }
-
-        void ToggleGroup(int h)
-        {
-            Group g = groups[-h - 1];
-            var e = new RowAllowEventArgs(h, true);
-            if (g.Expanded)
+            Group group = GroupOf(rowHandle);
+            var e = new RowAllowEventArgs(rowHandle, true);
+            if (group.Expanded)
                 GroupRowCollapsing?.Invoke(this, e);
             if (!e.Allow) return;
-            g.Expanded = !g.Expanded;
+            group.Expanded = !group.Expanded;
             LayoutChanged();
         }
 
-        // ---- values ----
-
-        // Reads a (dotted) property through the links; a null link or a failing getter gives null.
-        static object ReadField(object obj, string field)
+        static object ReadField(object row, string fieldName)
         {
-            try
-            {
-                foreach (string part in (field ?? string.Empty).Split('.'))
-                    obj = obj == null ? null : TypeDescriptor.GetProperties(obj)[part]?.GetValue(obj);
-                return obj;
-            }
-            catch (Exception)
-            {
-                return null;
-            }
+            foreach (string part in fieldName.Split('.'))
+                row = row == null ? null : TypeDescriptor.GetProperties(row)[part]?.GetValue(row);
+            return row;
         }
 
-        static string Text(object value) => value == null ? string.Empty : value is DateTime d ? d.ToShortDateString() : value.ToString();
+        static string Text(object value) => value == null ? string.Empty : value is DateTime date ? date.ToShortDateString() : value.ToString();
 
-        static string CellText(object row, GridColumn column) => Text(ReadField(row, column?.FieldName));
-
-        // ---- geometry ----
-
-        int RowHeight => Math.Max(20, (GridControl?.Font ?? Control.DefaultFont).Height + 6);
-        int HeaderHeight => RowHeight + 2;
         int CheckWidth => OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect ? 22 : 0;
-        int DataLeft => CheckWidth + (groupColumn != null ? 16 : 0);
-        int Top => GridControl != null && GridControl.VScroll.Visible ? GridControl.VScroll.Value : 0;
-        int XOffset => GridControl != null && GridControl.HScroll.Visible ? GridControl.HScroll.Value : 0;
-        int PageLines => Math.Max(1, (DataArea.Height - HeaderHeight) / RowHeight);
 
-        Rectangle DataArea => GridControl == null ? Rectangle.Empty : new Rectangle(0, 0,
-            GridControl.ClientSize.Width - (GridControl.VScroll.Visible ? GridControl.VScroll.Width : 0),
-            GridControl.ClientSize.Height - (GridControl.HScroll.Visible ? GridControl.HScroll.Height : 0));
+        Rectangle LineBounds(int line) => new Rectangle(0, HeaderHeight + (line - GridControl.VScroll.Value) * RowHeight, GridControl.ClientSize.Width, RowHeight);
 
-        Rectangle LineBounds(int line) => new Rectangle(0, HeaderHeight + (line - Top) * RowHeight, DataArea.Width, RowHeight);
+        static Rectangle ButtonBounds(Rectangle row) => new Rectangle(row.X + 3, row.Y + 2, 16, 16);
 
-        static Rectangle ButtonBounds(Rectangle row) => new Rectangle(row.X + 3, row.Y + (row.Height - 16) / 2, 16, 16);
-
-        List<GridColumn> VisibleColumns => Columns.Where(c => c.Visible && c.VisibleIndex >= 0 && c != groupColumn).OrderBy(c => c.VisibleIndex).ToList();
-
-        // Header cells of the visible columns in client coordinates.
-        List<KeyValuePair<GridColumn, Rectangle>> HeaderCells()
+        List<GridColumn> VisibleColumns()
         {
-            var cells = new List<KeyValuePair<GridColumn, Rectangle>>();
-            int x = DataLeft - XOffset;
-            foreach (GridColumn c in VisibleColumns)
+            List<GridColumn> columns = Columns.Where(c => c.Visible && c.VisibleIndex >= 0 && c != groupColumn).OrderBy(c => c.VisibleIndex).ToList();
+            int x = CheckWidth + (groupColumn != null ? 16 : 0);
+            foreach (GridColumn column in columns)
             {
-                cells.Add(new KeyValuePair<GridColumn, Rectangle>(c, new Rectangle(x, 0, c.Width, HeaderHeight)));
-                x += c.Width;
+                column.HeaderBounds = new Rectangle(x, 0, column.Width, HeaderHeight);
+                x += column.Width;
             }
-            return cells;
+            return columns;
         }
 
-        int LineAt(int y)
-        {
-            int line = y < HeaderHeight ? -1 : Top + (y - HeaderHeight) / RowHeight;
-            return line < layout.Count ? line : -1;
-        }
+        GridColumn ResizeEdgeAt(Point p) => p.Y < HeaderHeight ? VisibleColumns().LastOrDefault(c => Math.Abs(p.X - c.HeaderBounds.Right) <= 4) : null;
 
-        // Index of the header cell under x (the first or last one when outside).
-        int ColumnAt(int x)
+        // The displayed lines: data rows, or group rows each followed by its rows if expanded.
+        void LayoutChanged()
         {
-            var cells = HeaderCells();
-            int i = cells.FindIndex(c => x >= c.Value.Left && x < c.Value.Right);
-            return i >= 0 || cells.Count == 0 ? i : x < cells[0].Value.Left ? 0 : cells.Count - 1;
-        }
-
-        GridColumn ResizeEdgeAt(Point p) => p.Y < HeaderHeight ? HeaderCells().LastOrDefault(c => Math.Abs(p.X - c.Value.Right) <= 4).Key : null;
-
-        internal void LayoutChanged()
-        {
-            GridControl gc = GridControl;
-            if (gc == null) return;
-            BuildLayout();
-            int w = gc.ClientSize.Width, h = gc.ClientSize.Height, sw = SystemInformation.VerticalScrollBarWidth, sh = SystemInformation.HorizontalScrollBarHeight;
-            int contentWidth = DataLeft + VisibleColumns.Sum(c => c.Width), contentHeight = HeaderHeight + layout.Count * RowHeight;
-            bool needV = contentHeight > h, needH = contentWidth > w - (needV ? sw : 0);
-            needV |= needH && contentHeight > h - sh;
-            SetBar(gc.HScroll, needH, new Rectangle(0, h - sh, w - (needV ? sw : 0), sh), contentWidth, w - (needV ? sw : 0), 20);
-            SetBar(gc.VScroll, needV, new Rectangle(w - sw, 0, sw, h - (needH ? sh : 0)), layout.Count, Math.Max(1, (h - HeaderHeight - (needH ? sh : 0)) / RowHeight), 1);
+            lines.Clear();
+            if (groupColumn == null)
+                lines.AddRange(Enumerable.Range(0, rows.Count));
+            for (int i = 0; i < groups.Count; i++)
+            {
+                lines.Add(-i - 1);
+                if (groups[i].Expanded)
+                    lines.AddRange(Enumerable.Range(groups[i].First, groups[i].Count));
+            }
+            VScrollBar bar = GridControl.VScroll;
+            int page = Math.Max(1, (GridControl.ClientSize.Height - HeaderHeight) / RowHeight);
+            bar.Visible = lines.Count > page;
+            bar.Maximum = Math.Max(0, lines.Count - 1);
+            bar.LargeChange = page;
+            bar.Value = Math.Min(bar.Value, Math.Max(0, lines.Count - page));
             Redraw();
         }
 
-        static void SetBar(ScrollBar bar, bool show, Rectangle bounds, int total, int page, int step)
+        void OnMouseWheel(object sender, MouseEventArgs e)
         {
-            bar.Visible = show;
-            if (!show || page <= 0)
-            {
-                bar.Value = 0;
-                return;
-            }
-            bar.Bounds = bounds;
-            bar.Maximum = Math.Max(0, total - 1);
-            bar.LargeChange = page;
-            bar.SmallChange = step;
-            bar.Value = Math.Min(bar.Value, Math.Max(0, total - page));
+            VScrollBar bar = GridControl.VScroll;
+            bar.Value = Math.Max(0, Math.Min(bar.Maximum - bar.LargeChange + 1, bar.Value - Math.Sign(e.Delta) * 3));
         }
 
-        void Scroll(int top)
+        void Redraw() => GridControl.Invalidate();
+
+        void Draw(Graphics graphics)
         {
-            ScrollBar bar = GridControl?.VScroll;
-            if (bar != null && bar.Visible)
-                bar.Value = Math.Max(0, Math.Min(bar.Maximum - bar.LargeChange + 1, top));
-        }
-
-        void Redraw() => GridControl?.Invalidate();
-
-        // ---- painting ----
-
-        void Draw(Graphics g)
-        {
-            Rectangle area = DataArea;
-            Font font = GridControl.Font;
-            g.Clear(GridControl.BackColor);
-            g.SetClip(area);
-            using (var cache = new GraphicsCache(g))
-            using (var format = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+            List<GridColumn> columns = VisibleColumns();
+            appearance.Font = GridControl.Font;
+            graphics.Clear(SystemColors.Window);
+            graphics.FillRectangle(SystemBrushes.Control, 0, 0, GridControl.ClientSize.Width, HeaderHeight);
+            using (var cache = new GraphicsCache(graphics))
             {
-                var cells = HeaderCells();
-                DrawHeader(g, new Rectangle(-XOffset, 0, DataLeft, HeaderHeight), string.Empty, font, format);
-                foreach (var cell in cells)
-                    DrawHeader(g, cell.Value, cell.Key.Caption, font, format);
-                if (dragColumn != null && Math.Abs(dragX - dragStartX) > 3 && cells.Count > 0)
-                    g.DrawRectangle(DropPen, Rectangle.Inflate(cells[ColumnAt(dragX)].Value, -1, -1));
-                for (int line = Top; line < layout.Count && LineBounds(line).Y < area.Bottom; line++)
+                foreach (GridColumn column in columns)
                 {
-                    if (layout[line] < 0)
-                        DrawGroupRow(cache, layout[line], LineBounds(line), font, format);
+                    ControlPaint.DrawBorder3D(graphics, column.HeaderBounds);
+                    appearance.DrawString(cache, column.Caption, Rectangle.Inflate(column.HeaderBounds, -4, 0), SystemBrushes.ControlText);
+                }
+                for (int line = GridControl.VScroll.Value; line < lines.Count && LineBounds(line).Y < GridControl.ClientSize.Height; line++)
+                {
+                    if (lines[line] < 0)
+                        DrawGroupRow(cache, lines[line], LineBounds(line));
                     else
-                        DrawDataRow(g, layout[line], LineBounds(line), cells, font, format);
+                        DrawDataRow(cache, lines[line], LineBounds(line), columns);
                 }
             }
         }
 
-        static void DrawHeader(Graphics g, Rectangle r, string text, Font font, StringFormat format)
-        {
-            if (r.Width <= 0) return;
-            g.FillRectangle(SystemBrushes.Control, r);
-            g.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
-            g.DrawString(text ?? string.Empty, font, SystemBrushes.ControlText, new Rectangle(r.X + 4, r.Y, r.Width - 6, r.Height), format);
-        }
-
-        // Handlers of CustomDrawGroupRow may paint the row themselves and set Handled; else a +/- box and "Caption: value".
-        void DrawGroupRow(GraphicsCache cache, int h, Rectangle bounds, Font font, StringFormat format)
+        // Unless a CustomDrawGroupRow handler paints the row (Handled), it shows "[+] Caption: value".
+        void DrawGroupRow(GraphicsCache cache, int rowHandle, Rectangle bounds)
         {
             var info = new GridGroupRowInfo { Column = groupColumn, DataBounds = bounds, ButtonBounds = ButtonBounds(bounds) };
-            var e = new RowObjectCustomDrawEventArgs { RowHandle = h, Bounds = bounds, Cache = cache, Appearance = new AppearanceObject { Font = font }, Info = info };
+            var e = new RowObjectCustomDrawEventArgs { RowHandle = rowHandle, Bounds = bounds, Cache = cache, Appearance = appearance, Info = info };
             CustomDrawGroupRow?.Invoke(this, e);
             if (e.Handled) return;
-            Graphics g = cache.Graphics;
-            g.FillRectangle(h == focused ? SystemBrushes.Highlight : GroupBack, bounds);
-            Rectangle box = new Rectangle(info.ButtonBounds.X + 3, info.ButtonBounds.Y + 3, 9, 9);
-            g.FillRectangle(Brushes.White, box);
-            g.DrawRectangle(Pens.Gray, box);
-            g.DrawLine(Pens.Black, box.X + 2, box.Y + 4, box.Right - 2, box.Y + 4);
-            if (!GetRowExpanded(h))
-                g.DrawLine(Pens.Black, box.X + 4, box.Y + 2, box.X + 4, box.Bottom - 2);
-            Rectangle text = new Rectangle(box.Right + 8, bounds.Y, bounds.Right - box.Right - 8, bounds.Height);
-            g.DrawString(groupColumn?.Caption + ": " + groups[-h - 1].Key, font, h == focused ? SystemBrushes.HighlightText : SystemBrushes.ControlText, text, format);
+            bool isFocused = rowHandle == focused;
+            string text = (GetRowExpanded(rowHandle) ? "[-] " : "[+] ") + groupColumn.Caption + ": " + GroupOf(rowHandle).Key;
+            cache.FillRectangle(isFocused ? SystemBrushes.Highlight : SystemBrushes.Control, bounds);
+            appearance.DrawString(cache, text, Rectangle.Inflate(bounds, -3, 0), isFocused ? SystemBrushes.HighlightText : SystemBrushes.ControlText);
         }
 
-        void DrawDataRow(Graphics g, int h, Rectangle bounds, List<KeyValuePair<GridColumn, Rectangle>> cells, Font font, StringFormat format)
+        void DrawDataRow(GraphicsCache cache, int rowHandle, Rectangle bounds, List<GridColumn> columns)
         {
-            bool sel = selected.Contains(rows[h]);
-            g.FillRectangle(h == focused ? SystemBrushes.Highlight : sel ? SelectedBack : SystemBrushes.Window, bounds);
+            bool isFocused = rowHandle == focused, isSelected = selected.Contains(rowHandle);
+            cache.FillRectangle(isFocused ? SystemBrushes.Highlight : isSelected ? SystemBrushes.GradientInactiveCaption : SystemBrushes.Window, bounds);
             if (CheckWidth > 0)
-                DrawCheck(g, new Rectangle(-XOffset, bounds.Y, CheckWidth, bounds.Height), sel);
-            foreach (var cell in cells)
+                DrawCheck(cache, new Rectangle(0, bounds.Y, CheckWidth, bounds.Height), isSelected);
+            foreach (GridColumn column in columns)
             {
-                Rectangle r = new Rectangle(cell.Value.X, bounds.Y, cell.Value.Width, bounds.Height);
-                object value = ReadField(rows[h], cell.Key.FieldName);
-                if (value is bool b)
-                    DrawCheck(g, r, b);
+                Rectangle cell = new Rectangle(column.HeaderBounds.X, bounds.Y, column.Width, bounds.Height);
+                object value = ReadField(rows[rowHandle], column.FieldName);
+                if (value is bool on)
+                    DrawCheck(cache, cell, on);
                 else
-                    g.DrawString(Text(value), font, h == focused ? SystemBrushes.HighlightText : SystemBrushes.WindowText, new Rectangle(r.X + 3, r.Y, r.Width - 5, r.Height), format);
-                g.DrawLine(LinePen, r.Right - 1, r.Y, r.Right - 1, r.Bottom - 1);
+                    appearance.DrawString(cache, Text(value), Rectangle.Inflate(cell, -3, 0), isFocused ? SystemBrushes.HighlightText : SystemBrushes.WindowText);
+                cache.Graphics.DrawRectangle(SystemPens.ControlLight, cell.X - 1, cell.Y - 1, cell.Width, cell.Height);
             }
-            g.DrawLine(LinePen, bounds.X, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
         }
 
-        static void DrawCheck(Graphics g, Rectangle cell, bool on)
-        {
-            Rectangle box = new Rectangle(cell.X + (cell.Width - 13) / 2, cell.Y + (cell.Height - 13) / 2, 12, 12);
-            g.FillRectangle(Brushes.White, box);
-            g.DrawRectangle(Pens.DimGray, box);
-            if (on)
-                g.DrawLines(CheckPen, new[] { new Point(box.X + 2, box.Y + 6), new Point(box.X + 5, box.Y + 9), new Point(box.X + 10, box.Y + 3) });
-        }
+        static void DrawCheck(GraphicsCache cache, Rectangle cell, bool on) =>
+            ControlPaint.DrawCheckBox(cache.Graphics, cell.X + (cell.Width - 13) / 2, cell.Y + (cell.Height - 13) / 2, 13, 13, on ? ButtonState.Checked : ButtonState.Normal);
 
-        // ---- input ----
-
-        void OnMouseDown(MouseEventArgs e)
+        // In the header: starts resizing or moving a column. On a line: toggles a group, selects, focuses.
+        void OnMouseDown(object sender, MouseEventArgs e)
         {
             GridControl.Focus();
-            lastDownOnRow = false;
             if (e.Y < HeaderHeight)
             {
-                resizeColumn = e.Button == MouseButtons.Left ? ResizeEdgeAt(e.Location) : null;
-                int target = e.Button == MouseButtons.Left && resizeColumn == null ? HeaderCells().FindIndex(c => c.Value.Contains(e.Location)) : -1;
-                dragColumn = target >= 0 ? VisibleColumns[target] : null;
-                dragStartX = dragX = e.X;
+                if (e.Button != MouseButtons.Left) return;
+                resizeColumn = ResizeEdgeAt(e.Location);
+                dragColumn = resizeColumn == null ? VisibleColumns().FirstOrDefault(c => c.HeaderBounds.Contains(e.Location)) : null;
+                dragStartX = e.X;
                 resizeStartWidth = resizeColumn?.Width ?? 0;
                 return;
             }
-            int line = LineAt(e.Y);
-            if (line < 0) return;
-            int h = layout[line];
-            bool onButton = h < 0 && Rectangle.Inflate(ButtonBounds(LineBounds(line)), 2, 2).Contains(e.Location), onCheck = h >= 0 && e.X + XOffset < CheckWidth;
-            lastDownOnRow = !onButton && !onCheck;
-            if (onButton && e.Button == MouseButtons.Left)
-                ToggleGroup(h);
-            if (h >= 0 && (e.Button == MouseButtons.Left || !selected.Contains(rows[h])))
-                ClickSelect(h, onCheck || (Control.ModifierKeys & Keys.Control) != 0, (Control.ModifierKeys & Keys.Shift) != 0);
-            FocusedRowHandle = h;
+            int line = GridControl.VScroll.Value + (e.Y - HeaderHeight) / RowHeight;
+            if (line >= lines.Count) return;
+            int rowHandle = lines[line];
+            if (rowHandle < 0 && e.Button == MouseButtons.Left && Rectangle.Inflate(ButtonBounds(LineBounds(line)), 2, 2).Contains(e.Location))
+                ToggleGroup(rowHandle);
+            // A right click on a selected row keeps the selection for the context menu.
+            if (rowHandle >= 0 && (e.Button == MouseButtons.Left || !selected.Contains(rowHandle)))
+                ClickSelect(rowHandle, e.X < CheckWidth || Control.ModifierKeys.HasFlag(Keys.Control), Control.ModifierKeys.HasFlag(Keys.Shift));
+            FocusedRowHandle = rowHandle;
         }
 
-        // A plain click selects only the row, toggle adds or removes it, range selects from the last clicked row.
-        void ClickSelect(int h, bool toggle, bool range)
+        // Range adds the rows from the focused row to this one; toggle adds or removes the row; else it is selected alone.
+        void ClickSelect(int rowHandle, bool toggle, bool range)
         {
-            range &= OptionsSelection.MultiSelect && IsData(anchor);
-            if (toggle && OptionsSelection.MultiSelect)
-            {
-                if (!selected.Remove(rows[h])) selected.Add(rows[h]);
-            }
-            else
-            {
+            if (!toggle)
                 selected.Clear();
-                for (int i = range ? Math.Min(anchor, h) : h; i <= (range ? Math.Max(anchor, h) : h); i++)
-                    selected.Add(rows[i]);
-            }
-            if (!range) anchor = h;
+            if (range && focused >= 0)
+                selected.UnionWith(Enumerable.Range(Math.Min(focused, rowHandle), Math.Abs(focused - rowHandle) + 1));
+            else if (!selected.Remove(rowHandle))
+                selected.Add(rowHandle);
         }
 
-        void OnMouseMove(MouseEventArgs e)
+        void OnMouseMove(object sender, MouseEventArgs e)
         {
             if (resizeColumn != null)
-                resizeColumn.Width = Math.Max(20, resizeStartWidth + e.X - dragStartX);
-            else if (dragColumn != null)
             {
-                dragX = e.X;
+                resizeColumn.Width = Math.Max(20, resizeStartWidth + e.X - dragStartX);
                 Redraw();
             }
-            else
+            else if (dragColumn == null)
                 GridControl.Cursor = ResizeEdgeAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
             MouseMove?.Invoke(this, e);
         }
 
-        // Dropping a header on another one puts the column at that position.
-        void OnMouseUp(MouseEventArgs e)
+        // A header dropped on another one takes its position.
+        void OnMouseUp(object sender, MouseEventArgs e)
         {
             if (dragColumn != null && Math.Abs(e.X - dragStartX) > 3)
             {
-                List<GridColumn> order = VisibleColumns;
-                int target = ColumnAt(e.X);
+                List<GridColumn> order = VisibleColumns();
+                int target = Math.Max(0, order.FindLastIndex(c => c.HeaderBounds.Left <= e.X));
                 order.Remove(dragColumn);
-                order.Insert(Math.Min(target, order.Count), dragColumn);
+                order.Insert(target, dragColumn);
                 for (int i = 0; i < order.Count; i++)
                     order[i].VisibleIndex = i;
+                Redraw();
             }
             resizeColumn = dragColumn = null;
-            Redraw();
         }
-
-        void OnKeyDown(KeyEventArgs e)
-        {
-            int line = layout.IndexOf(focused);
-            if (e.KeyCode == Keys.Down && line + 1 < layout.Count)
-                FocusedRowHandle = layout[line + 1];
-            else if (e.KeyCode == Keys.Up && line > 0)
-                FocusedRowHandle = layout[line - 1];
-            else if (e.KeyCode == Keys.Space && IsData(focused))
-                ClickSelect(focused, true, false);
-            Redraw();
-        }
-
-        // ---- layout persistence ----
 
         public void SaveLayoutToXml(string xmlFile)
         {
@@ -495,33 +320,33 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void SaveLayoutToStream(Stream stream)
         {
-            new XDocument(new XElement("GridLayout", new XAttribute("GroupCount", groupCount),
-                Columns.Select(c => new XElement("Column", new XAttribute("Name", c.Name ?? string.Empty), new XAttribute("Visible", c.Visible),
+            new XDocument(new XElement("GridLayout", new XAttribute("GroupCount", GroupCount),
+                Columns.Select(c => new XElement("Column", new XAttribute("Name", c.Name), new XAttribute("Visible", c.Visible),
                     new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width))),
-                SortInfo.Where(s => s.Column != null).Select(s => new XElement("Sort", new XAttribute("Column", s.Column.Name ?? string.Empty), new XAttribute("Order", s.SortOrder))))).Save(stream);
+                SortInfo.Select(s => new XElement("Sort", new XAttribute("Column", s.Column.Name), new XAttribute("Order", s.SortOrder))))).Save(stream);
         }
 
-        // Columns and sort entries are matched by Name; columns missing from the layout keep their settings.
+        // Columns and sort entries are matched by Name.
         public void RestoreLayoutFromStream(Stream stream)
         {
             XElement root = XDocument.Load(stream).Root;
             foreach (XElement x in root.Elements("Column"))
             {
-                GridColumn c = Columns.FirstOrDefault(k => k.Name == (string)x.Attribute("Name"));
-                if (c == null) continue;
-                c.Visible = (bool)x.Attribute("Visible");
-                c.VisibleIndex = (int)x.Attribute("VisibleIndex");
-                c.Width = (int)x.Attribute("Width");
+                GridColumn column = Columns.Find(c => c.Name == (string)x.Attribute("Name"));
+                if (column == null) continue;
+                column.Visible = (bool)x.Attribute("Visible");
+                column.VisibleIndex = (int)x.Attribute("VisibleIndex");
+                column.Width = (int)x.Attribute("Width");
             }
             SortInfo.Clear();
             foreach (XElement x in root.Elements("Sort"))
             {
-                GridColumn c = Columns.FirstOrDefault(k => k.Name == (string)x.Attribute("Column"));
-                if (c != null)
-                    SortInfo.Add(new GridColumnSortInfo(c, (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)x.Attribute("Order"))));
+                GridColumn column = Columns.Find(c => c.Name == (string)x.Attribute("Column"));
+                if (column != null)
+                    SortInfo.Add(new GridColumnSortInfo(column, (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)x.Attribute("Order"))));
             }
-            groupCount = (int?)root.Attribute("GroupCount") ?? 0;
-            Regroup(false);
+            GroupCount = (int)root.Attribute("GroupCount");
+            Reload();
         }
     }
 }

@@ -23,8 +23,8 @@ namespace K3FileManager.Tests
             Thread thread = new Thread(() => typeof(FileManager).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            // The control loads itself on its Load event, which sets up its unit of work.
-            SpinWait.SpinUntil(() => FileManager._instance != null && Field<object>("uow") != null, 60000);
+            // The control loads itself on its Load event, which ends with the grid's data source.
+            SpinWait.SpinUntil(() => FileManager._instance != null && Field<DevExpress.XtraGrid.GridControl>("dGVFiles").DataSource != null, 60000);
             Window = (Form)FileManager._instance.Parent;
         }
 
