@@ -24,29 +24,22 @@ namespace K3Datei
         // RTF as rich text, otherwise a Word document; the old binary .doc format cannot be read here.
         internal static void LoadInto(RichTextBox box, centralGeneratedDocuments doc)
         {
-            try
+            byte[] bytes = doc.GetMemoryStream().ToArray();
+            if (Encoding.ASCII.GetString(bytes, 0, Math.Min(5, bytes.Length)) == @"{\rtf")
             {
-                byte[] bytes = doc.GetMemoryStream().ToArray();
-                if (Encoding.ASCII.GetString(bytes, 0, Math.Min(5, bytes.Length)) == @"{\rtf")
-                {
-                    // Mono's RichTextBox fails on formatted text given before its window exists.
-                    IntPtr handle = box.Handle;
-                    box.Rtf = Encoding.GetEncoding(28591).GetString(bytes);
-                }
-                else if (doc.docExt.ToLower() == ".doc")
-                    box.Text = "Dokumente im alten Word-Format (.doc) können hier nicht angezeigt werden. Bitte öffnen Sie das Dokument in Word.";
-                else
-                {
-                    using (RichEditDocumentServer server = new RichEditDocumentServer())
-                    {
-                        server.LoadDocument(new MemoryStream(bytes), DevExpress.XtraRichEdit.DocumentFormat.OpenXml);
-                        box.Text = server.Text;
-                    }
-                }
+                // Mono's RichTextBox fails on formatted text given before its window exists.
+                IntPtr handle = box.Handle;
+                box.Rtf = Encoding.GetEncoding(28591).GetString(bytes);
             }
-            catch (Exception ex)
+            else if (doc.docExt.ToLower() == ".doc")
+                box.Text = "Dokumente im alten Word-Format (.doc) können hier nicht angezeigt werden. Bitte öffnen Sie das Dokument in Word.";
+            else
             {
-                box.Text = $"Das Dokument {doc.DocName} kann nicht gelesen werden: {ex.Message}";
+                using (RichEditDocumentServer server = new RichEditDocumentServer())
+                {
+                    server.LoadDocument(new MemoryStream(bytes), DevExpress.XtraRichEdit.DocumentFormat.OpenXml);
+                    box.Text = server.Text;
+                }
             }
         }
 

@@ -1,4 +1,4 @@
-// Stands in for the control suite's grid: the control, columns, event arguments and drawing helpers (the view is in GridView.cs).
+// Stands in for the control suite's grid: control, columns, event arguments, drawing helpers (the view is in GridView.cs).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -84,7 +84,8 @@ namespace DevExpress.XtraGrid
             set
             {
                 mainView = value;
-                value.Attach(this);
+                value.GridControl = this;
+                value.Attach();
                 DataChanged();
             }
         }
@@ -169,22 +170,10 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public abstract class BaseView : Component, ISupportInitialize
     {
-        GridControl gridControl;
-
         public string Name { get; set; }
+        public GridControl GridControl { get; set; }
 
-        // Makes this view the control's MainView unless it has one.
-        public GridControl GridControl
-        {
-            get => gridControl;
-            set
-            {
-                if (value.MainView == null)
-                    value.MainView = this;
-            }
-        }
-
-        internal virtual void Attach(GridControl control) => gridControl = control;
+        internal abstract void Attach();
         public void BeginInit() { }
         public void EndInit() { }
         internal abstract void Reload();

@@ -1,4 +1,4 @@
-// Stands in for the control suite's grid view: rows read by reflection, one grouping level, check-box selection, XML layouts.
+// Stands in for the control suite's grid view: one grouping level, check-box selection, XML layouts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,8 +23,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsSelection { public bool MultiSelect { get; set; } public GridMultiSelectMode MultiSelectMode { get; set; } }
     public class GridOptionsView { public bool RowAutoHeight { get; set; } public bool ShowAutoFilterRow { get; set; } }
 
-    // Row handles: data rows 0..n-1 in displayed order, group rows -1, -2, ... in displayed order.
-    // Every reload clears the selection and focuses the first displayed row.
+    // Row handles: data rows 0..n-1, group rows -1, -2, ..., in display order. A reload clears the selection, focuses the first line.
     public class GridView : BaseView
     {
         const int RowHeight = 20, HeaderHeight = 22;
@@ -37,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly HashSet<int> selected = new HashSet<int>();
         readonly AppearanceObject appearance = new AppearanceObject();
         GridColumn groupColumn, resizeColumn, dragColumn;
-        int focused = GridControl.InvalidRowHandle, dragStartX, resizeStartWidth;
+        int focused, dragStartX;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
@@ -53,16 +52,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MouseEventHandler MouseMove;
         public event EventHandler DoubleClick;
 
-        internal override void Attach(GridControl control)
+        internal override void Attach()
         {
-            base.Attach(control);
-            control.Paint += (s, e) => Draw(e.Graphics);
-            control.Resize += (s, e) => LayoutChanged();
-            control.MouseDown += OnMouseDown;
-            control.MouseMove += OnMouseMove;
-            control.MouseUp += OnMouseUp;
-            control.MouseWheel += OnMouseWheel;
-            control.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            GridControl.Paint += (s, e) => Draw(e.Graphics);
+            GridControl.Resize += (s, e) => LayoutChanged();
+            GridControl.MouseDown += OnMouseDown;
+            GridControl.MouseMove += OnMouseMove;
+            GridControl.MouseUp += OnMouseUp;
+            GridControl.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
         }
 
         Group GroupOf(int rowHandle) => groups.ElementAtOrDefault(-rowHandle - 1);
@@ -101,20 +98,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             Redraw();
         }
 
-        // Groups by the first sort column's text; groups start collapsed until EndGrouping's handlers expand them.
+        // Groups by the first sort column's text; EndGrouping's handlers may expand the collapsed groups.
         internal override void Reload()
         {
             rows = GridControl.DataSource is IEnumerable items ? items.Cast<object>().ToList() : new List<object>();
             groupColumn = GroupCount > 0 && SortInfo.Count > 0 ? SortInfo[0].Column : null;
             groups.Clear();
             if (groupColumn != null)
-                rows = rows.OrderBy(row => Text(ReadField(row, groupColumn.FieldName)), StringComparer.CurrentCulture).ToList();
-            for (int i = 0; groupColumn != null && i < rows.Count; i++)
             {
-                string key = Text(ReadField(rows[i], groupColumn.FieldName));
-                if (groups.Count == 0 || groups.Last().Key != key)
-                    groups.Add(new Group { Key = key, First = i });
-                groups.Last().Count++;
+                rows = rows.OrderBy(GroupKey, StringComparer.CurrentCulture).ToList();
+                foreach (var group in rows.GroupBy(GroupKey, StringComparer.CurrentCulture))
+                    groups.Add(new Group { Key = group.Key, First = rows.IndexOf(group.First()), Count = group.Count() });
             }
             selected.Clear();
             focused = groups.Count > 0 ? -1 : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
@@ -141,13 +135,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return row;
         }
 
+        string GroupKey(object row) => Text(ReadField(row, groupColumn.FieldName));
+
         static string Text(object value) => value == null ? string.Empty : value is DateTime date ? date.ToShortDateString() : value.ToString();
 
-        int CheckWidth => OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect ? 22 : 0;
+        int CheckWidth => OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect ? 22 : 0;
 
         Rectangle LineBounds(int line) => new Rectangle(0, HeaderHeight + (line - GridControl.VScroll.Value) * RowHeight, GridControl.ClientSize.Width, RowHeight);
-
-        static Rectangle ButtonBounds(Rectangle row) => new Rectangle(row.X + 3, row.Y + 2, 16, 16);
 
         List<GridColumn> VisibleColumns()
         {
@@ -160,8 +154,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             return columns;
         }
-
-        GridColumn ResizeEdgeAt(Point p) => p.Y < HeaderHeight ? VisibleColumns().LastOrDefault(c => Math.Abs(p.X - c.HeaderBounds.Right) <= 4) : null;
 
         // The displayed lines: data rows, or group rows each followed by its rows if expanded.
         void LayoutChanged()
@@ -182,12 +174,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             bar.LargeChange = page;
             bar.Value = Math.Min(bar.Value, Math.Max(0, lines.Count - page));
             Redraw();
-        }
-
-        void OnMouseWheel(object sender, MouseEventArgs e)
-        {
-            VScrollBar bar = GridControl.VScroll;
-            bar.Value = Math.Max(0, Math.Min(bar.Maximum - bar.LargeChange + 1, bar.Value - Math.Sign(e.Delta) * 3));
         }
 
         void Redraw() => GridControl.Invalidate();
@@ -218,7 +204,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         // Unless a CustomDrawGroupRow handler paints the row (Handled), it shows "[+] Caption: value".
         void DrawGroupRow(GraphicsCache cache, int rowHandle, Rectangle bounds)
         {
-            var info = new GridGroupRowInfo { Column = groupColumn, DataBounds = bounds, ButtonBounds = ButtonBounds(bounds) };
+            var info = new GridGroupRowInfo { Column = groupColumn, DataBounds = bounds, ButtonBounds = new Rectangle(bounds.X + 3, bounds.Y + 2, 16, 16) };
             var e = new RowObjectCustomDrawEventArgs { RowHandle = rowHandle, Bounds = bounds, Cache = cache, Appearance = appearance, Info = info };
             CustomDrawGroupRow?.Invoke(this, e);
             if (e.Handled) return;
@@ -242,30 +228,28 @@ namespace DevExpress.XtraGrid.Views.Grid
                     DrawCheck(cache, cell, on);
                 else
                     appearance.DrawString(cache, Text(value), Rectangle.Inflate(cell, -3, 0), isFocused ? SystemBrushes.HighlightText : SystemBrushes.WindowText);
-                cache.Graphics.DrawRectangle(SystemPens.ControlLight, cell.X - 1, cell.Y - 1, cell.Width, cell.Height);
             }
+            cache.Graphics.DrawLine(SystemPens.ControlLight, 0, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
         }
 
         static void DrawCheck(GraphicsCache cache, Rectangle cell, bool on) =>
-            ControlPaint.DrawCheckBox(cache.Graphics, cell.X + (cell.Width - 13) / 2, cell.Y + (cell.Height - 13) / 2, 13, 13, on ? ButtonState.Checked : ButtonState.Normal);
+            ControlPaint.DrawCheckBox(cache.Graphics, cell.X + (cell.Width - 13) / 2, cell.Y + 3, 13, 13, on ? ButtonState.Checked : ButtonState.Normal);
 
-        // In the header: starts resizing or moving a column. On a line: toggles a group, selects, focuses.
         void OnMouseDown(object sender, MouseEventArgs e)
         {
             GridControl.Focus();
             if (e.Y < HeaderHeight)
             {
                 if (e.Button != MouseButtons.Left) return;
-                resizeColumn = ResizeEdgeAt(e.Location);
+                resizeColumn = VisibleColumns().LastOrDefault(c => Math.Abs(e.X - c.HeaderBounds.Right) <= 4);
                 dragColumn = resizeColumn == null ? VisibleColumns().FirstOrDefault(c => c.HeaderBounds.Contains(e.Location)) : null;
                 dragStartX = e.X;
-                resizeStartWidth = resizeColumn?.Width ?? 0;
                 return;
             }
             int line = GridControl.VScroll.Value + (e.Y - HeaderHeight) / RowHeight;
             if (line >= lines.Count) return;
             int rowHandle = lines[line];
-            if (rowHandle < 0 && e.Button == MouseButtons.Left && Rectangle.Inflate(ButtonBounds(LineBounds(line)), 2, 2).Contains(e.Location))
+            if (rowHandle < 0 && e.Button == MouseButtons.Left && e.X < 24)
                 ToggleGroup(rowHandle);
             // A right click on a selected row keeps the selection for the context menu.
             if (rowHandle >= 0 && (e.Button == MouseButtons.Left || !selected.Contains(rowHandle)))
@@ -273,7 +257,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             FocusedRowHandle = rowHandle;
         }
 
-        // Range adds the rows from the focused row to this one; toggle adds or removes the row; else it is selected alone.
+        // Range adds the rows from the focused one to this; toggle adds or removes it; else it is selected alone.
         void ClickSelect(int rowHandle, bool toggle, bool range)
         {
             if (!toggle)
@@ -288,15 +272,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (resizeColumn != null)
             {
-                resizeColumn.Width = Math.Max(20, resizeStartWidth + e.X - dragStartX);
+                resizeColumn.Width = Math.Max(20, e.X - resizeColumn.HeaderBounds.Left);
                 Redraw();
             }
-            else if (dragColumn == null)
-                GridControl.Cursor = ResizeEdgeAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
             MouseMove?.Invoke(this, e);
         }
 
-        // A header dropped on another one takes its position.
         void OnMouseUp(object sender, MouseEventArgs e)
         {
             if (dragColumn != null && Math.Abs(e.X - dragStartX) > 3)
@@ -314,7 +295,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void SaveLayoutToXml(string xmlFile)
         {
-            using (FileStream stream = File.Create(xmlFile))
+            using (Stream stream = File.Create(xmlFile))
                 SaveLayoutToStream(stream);
         }
 
@@ -326,25 +307,19 @@ namespace DevExpress.XtraGrid.Views.Grid
                 SortInfo.Select(s => new XElement("Sort", new XAttribute("Column", s.Column.Name), new XAttribute("Order", s.SortOrder))))).Save(stream);
         }
 
-        // Columns and sort entries are matched by Name.
         public void RestoreLayoutFromStream(Stream stream)
         {
             XElement root = XDocument.Load(stream).Root;
             foreach (XElement x in root.Elements("Column"))
             {
                 GridColumn column = Columns.Find(c => c.Name == (string)x.Attribute("Name"));
-                if (column == null) continue;
                 column.Visible = (bool)x.Attribute("Visible");
                 column.VisibleIndex = (int)x.Attribute("VisibleIndex");
                 column.Width = (int)x.Attribute("Width");
             }
             SortInfo.Clear();
             foreach (XElement x in root.Elements("Sort"))
-            {
-                GridColumn column = Columns.Find(c => c.Name == (string)x.Attribute("Column"));
-                if (column != null)
-                    SortInfo.Add(new GridColumnSortInfo(column, (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)x.Attribute("Order"))));
-            }
+                SortInfo.Add(new GridColumnSortInfo(Columns.Find(c => c.Name == (string)x.Attribute("Column")), (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)x.Attribute("Order"))));
             GroupCount = (int)root.Attribute("GroupCount");
             Reload();
         }
