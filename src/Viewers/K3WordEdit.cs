@@ -30,7 +30,7 @@ namespace K3.Word
         {
             centralGeneratedDocuments doc = dbLookUp.getCentralGeneratedDocsByID(documentID);
             ucRichEditControl.LoadInto(editor, doc);
-            Text = $"E-Mail an {globaleWerteTextEditor.Instance().TeilnehmerRecord?.DisplayName} – {doc.DocName}";
+            Text = $"E-Mail an {globaleWerteTextEditor.Instance().TeilnehmerRecord?.DisplayName} - {doc.DocName}";
             Show();
             Activate();
         }
