@@ -13,7 +13,7 @@ using UglyToad.PdfPig.Writer;
 
 namespace DevExpress.XtraRichEdit
 {
-    public enum DocumentFormat { Rtf, OpenXml }
+    public enum DocumentFormat { OpenXml }
 
     public class RichEditDocumentServer : IDisposable
     {
@@ -24,13 +24,8 @@ namespace DevExpress.XtraRichEdit
 
         public void LoadDocument(Stream stream, DocumentFormat format)
         {
-            if (format != DocumentFormat.OpenXml)
-                throw new NotSupportedException("Only Word documents (OpenXml) can be loaded.");
             using (WordprocessingDocument word = WordprocessingDocument.Open(stream, false))
-            {
-                Body body = word.MainDocumentPart?.Document?.Body ?? throw new InvalidDataException("The Word document has no body.");
-                paragraphs = body.Descendants<Paragraph>().Select(p => p.InnerText).ToList();
-            }
+                paragraphs = word.MainDocumentPart.Document.Body.Descendants<Paragraph>().Select(p => p.InnerText).ToList();
         }
 
         // A4 pages, 11 pt text, lines wrapped at word boundaries.

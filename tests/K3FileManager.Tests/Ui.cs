@@ -102,6 +102,7 @@ namespace K3FileManager.Tests
         public static string NewFolder(params string[] files)
         {
             string dir = Path.Combine(Path.GetTempPath(), "k3test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
             foreach (string file in files)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, file)));

@@ -93,7 +93,6 @@ namespace K3FileManager.Tests
             Ui.Run(() => Ui.Manager.createNewDocumentsinDB(names.Select(f => new FileInfo(Path.Combine(Data, f))).ToList()));
             SelectAll(3);
             string target = Ui.NewFolder();
-            Directory.CreateDirectory(target);
             var done = Ui.Begin(() => ContextMenu("Auswahl exportieren"));
             Ui.ChooseFolder(target);
             done.Wait();

@@ -121,7 +121,6 @@ namespace K3FileManager.Tests
         {
             Ui.Reset();
             string dir = Ui.NewFolder();
-            Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Druck.rtf"), @"{\rtf1\ansi Druckprobe Zeile eins\par}");
             Add(Path.Combine(dir, "Druck.rtf"), Path.Combine(Data, "Tabelle.xlsx"));
 
@@ -139,11 +138,10 @@ namespace K3FileManager.Tests
             Ui.Run(Open("Tabelle.xlsx"));
             var done = Ui.Begin(() => Ui.Click(Ui.Window, "Drucken"));
             Form message = Ui.WaitForDialog();
-            Assert.Contains("Excel Tabellen nicht automatisch gedruckt", Ui.Run(() => string.Join(" ", message.Controls.Cast<Control>().Select(c => c.Text)) + message.Text + GetMessage(message)));
+            // Mono's message box draws its text itself and keeps it in a field.
+            Assert.Contains("Excel Tabellen nicht automatisch gedruckt", (string)message.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(message));
             Ui.Run(() => message.Close());
             done.Wait();
         }
-
-        static string GetMessage(Form box) => box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(box) as string;
     }
 }
