@@ -23,24 +23,40 @@ namespace K3FileManager.Tests
             Thread thread = new Thread(() => typeof(FileManager).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            // The control loads itself on its Load event, which ends with the grid's data source.
-            SpinWait.SpinUntil(() => FileManager._instance != null && Field<DevExpress.XtraGrid.GridControl>("dGVFiles").DataSource != null, 60000);
+            // The control loads itself on its Load event. Until the window's handle is made, after every Load, Mono's Invoke
+            // runs a call at once on the calling thread, beside the UI thread's own work: wait for that.
+            if (!SpinWait.SpinUntil(() => FileManager._instance?.Parent is Form form && form.InvokeRequired, 60000))
+                throw new TimeoutException("The program's window did not open within a minute.");
             Window = (Form)FileManager._instance.Parent;
         }
 
-        public static T Run<T>(Func<T> f) => (T)Window.Invoke(f);
-        public static void Run(Action a) => Window.Invoke(a);
-
-        // Starts an action that opens a dialog; the test answers the dialog, then waits for the task.
-        public static Task Begin(Action a)
+        public static T Run<T>(Func<T> f)
         {
-            TaskCompletionSource<bool> done = new TaskCompletionSource<bool>();
+            if (!Window.InvokeRequired) return f();
+            IAsyncResult call = Window.BeginInvoke(f);
+            if (!call.AsyncWaitHandle.WaitOne(60000)) throw new TimeoutException("The program's window did not answer within a minute.");
+            return (T)Window.EndInvoke(call);
+        }
+
+        public static void Run(Action a) => Run(() => { a(); return true; });
+
+        // An action that opens a dialog; the test answers the dialog, then waits for the action to end.
+        public class Pending
+        {
+            internal readonly TaskCompletionSource<bool> Done = new TaskCompletionSource<bool>();
+
+            public void Wait() => Assert.True(Done.Task.Wait(30000), "The action did not end within 30 s: a dialog of it is still open.");
+        }
+
+        public static Pending Begin(Action a)
+        {
+            Pending pending = new Pending();
             Window.BeginInvoke((Action)(() =>
             {
-                try { a(); done.SetResult(true); }
-                catch (Exception e) { done.SetException(e); }
+                try { a(); pending.Done.SetResult(true); }
+                catch (Exception e) { pending.Done.SetException(e); }
             }));
-            return done.Task;
+            return pending;
         }
 
         public static Form WaitForDialog()
