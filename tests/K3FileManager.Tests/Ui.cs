@@ -23,8 +23,8 @@ namespace K3FileManager.Tests
             Thread thread = new Thread(() => typeof(FileManager).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            // The control loads itself on its Load event. Until the window's handle is made, after every Load, Mono's Invoke
-            // runs a call at once on the calling thread, beside the UI thread's own work: wait for that.
+            // The control loads itself on its Load event. Until the window's Load events are over, Mono's Invoke runs a call
+            // at once on the calling thread, beside the UI thread's own work: wait until the window takes calls.
             if (!SpinWait.SpinUntil(() => FileManager._instance?.Parent is Form form && form.InvokeRequired, 60000))
                 throw new TimeoutException("The program's window did not open within a minute.");
             Window = (Form)FileManager._instance.Parent;
