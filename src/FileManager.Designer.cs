@@ -324,7 +324,7 @@ namespace K3FileManager
             // 
             this.repositoryItemCheckEdit1.AutoHeight = false;
             this.repositoryItemCheckEdit1.Caption = "Check";
-            this.repositoryItemCheckEdit1.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.UserDefined;
+            this.repositoryItemCheckEdit1.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
             this.repositoryItemCheckEdit1.ImageOptions.ImageIndexChecked = 24;
             this.repositoryItemCheckEdit1.ImageOptions.ImageIndexUnchecked = 23;
             this.repositoryItemCheckEdit1.ImageOptions.Images = this.imageCollection3;
@@ -345,7 +345,7 @@ namespace K3FileManager
             // 
             this.repositoryItemCheckEdit2.AutoHeight = false;
             this.repositoryItemCheckEdit2.Caption = "Check";
-            this.repositoryItemCheckEdit2.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.UserDefined;
+            this.repositoryItemCheckEdit2.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
             this.repositoryItemCheckEdit2.ImageOptions.ImageIndexChecked = 24;
             this.repositoryItemCheckEdit2.ImageOptions.ImageIndexUnchecked = 23;
             this.repositoryItemCheckEdit2.ImageOptions.Images = this.imageCollection3;
@@ -364,7 +364,7 @@ namespace K3FileManager
             // 
             this.repositoryItemCheckEdit3.AutoHeight = false;
             this.repositoryItemCheckEdit3.Caption = "Check";
-            this.repositoryItemCheckEdit3.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.UserDefined;
+            this.repositoryItemCheckEdit3.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
             this.repositoryItemCheckEdit3.ImageOptions.ImageIndexChecked = 24;
             this.repositoryItemCheckEdit3.ImageOptions.ImageIndexUnchecked = 23;
             this.repositoryItemCheckEdit3.ImageOptions.Images = this.imageCollection3;

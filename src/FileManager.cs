@@ -87,8 +87,9 @@ namespace K3FileManager
                 dGVFiles.DataSource = allCents;
                 refreshAnsichtenBar();
             }
-            catch
+            catch (Exception ex)
             {
+                XtraMessageBox.Show(this, ex.Message);
             }
         }
 
@@ -109,7 +110,7 @@ namespace K3FileManager
             allCents.Criteria = Parse("[DocumentType]=8L");
             allCents.Reload();
 
-            dGVFiles.DataSource = allCents.Where(x => x.DocumentType == centralGeneratedDocuments.documentType.QHDocument && !documentIDsToUmhangen.Contains(x.centralStorageID));
+            dGVFiles.DataSource = allCents.Where(x => x.DocumentType == centralGeneratedDocuments.documentType.QHDocument && !documentIDsToUmhangen.Contains(x.centralStorageID)).ToList();
             refreshAnsichtenBar();
 
             if (reason == loadForReason.Normal) { layoutControlGroup2.CustomHeaderButtons[1].Properties.Visible = false; }
@@ -141,7 +142,7 @@ namespace K3FileManager
             e.Cache.DrawImageUnscaled(imageCollection1.Images[view.GetRowExpanded(e.RowHandle) ? 1 : 0], pmBounds);
             // Draw the text.
             string text = string.Empty;
-            centralGeneratedDocuments dataE = (centralGeneratedDocuments)view.GetRow(e.RowHandle);
+            centralGeneratedDocuments dataE = (centralGeneratedDocuments)view.GetRow(view.GetDataRowHandleByGroupRowHandle(e.RowHandle));
             if (dataE.RefTotblTeilnehmerGD == null) return;
 
             tblTeilnehmer t = dbLookUp.getTeilnehmerByID(dataE.RefTotblTeilnehmerGD.TNID, uow);
@@ -251,6 +252,7 @@ namespace K3FileManager
                         }
                         catch
                         {
+                            XtraMessageBox.Show(this, TLS_Programminstallieren);
                         }
                     }
                     break;
@@ -290,6 +292,7 @@ namespace K3FileManager
                     }
                     catch
                     {
+                        XtraMessageBox.Show(this, TLS_Programminstallieren);
                     }
                     break;
                 case ".rtf":
@@ -428,13 +431,13 @@ namespace K3FileManager
 
             foreach (centralGeneratedDocuments dataE in q)
             {
-                if (!dataE.docExt.ToLower().Contains("pdf"))
+                if (dataE.docExt.ToLower() == ".docx")
                 {
                     using (var rtf = new RichEditDocumentServer()) using (var docserver = new RichEditDocumentServer())
                     {
                         var tmpE = q.Where(c => c.centralStorageID == dataE.centralStorageID).FirstOrDefault();
                         splashScreenManager1.SetWaitFormDescription(TLS_VerarbeitendesDokuments + tmpE.RefTotblTeilnehmerGD?.DisplayName + " - " + tmpE.DocName);
-                        IFormatter formatter = new BinaryFormatter();
+                        IFormatter formatter = new BinaryFormatter { Binder = streamHelper.StoredStreamBinder };
 
                         using (MemoryStream ms = new MemoryStream(tmpE.doc))
                         {
@@ -505,7 +508,7 @@ namespace K3FileManager
             for (int i = 0; i < rowsToDelete.Length; i++)
             {
 
-                IFormatter formatter = new BinaryFormatter();
+                IFormatter formatter = new BinaryFormatter { Binder = streamHelper.StoredStreamBinder };
                 centralGeneratedDocuments dataE = (centralGeneratedDocuments)(gridFiles.GetRow(rowsToDelete[i]));
                 using (MemoryStream ms = new MemoryStream(dataE.doc))
                 {
@@ -657,6 +660,7 @@ namespace K3FileManager
                 dGVFiles.RefreshDataSource();
                 dGVFiles.EndUpdate();
             }
+            if (LoadForReason == loadForReason.ForDiscounts) loadForm(LoadForReason);
         }
         private void gridFiles_MouseMove(object sender, MouseEventArgs e)
         {

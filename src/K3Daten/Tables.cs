@@ -33,7 +33,7 @@ namespace K3Daten
         public MemoryStream GetMemoryStream()
         {
             using (MemoryStream ms = new MemoryStream(doc))
-                return (MemoryStream)new BinaryFormatter().Deserialize(new MemoryStream(streamHelper.Decompress(ms)));
+                return (MemoryStream)new BinaryFormatter { Binder = streamHelper.StoredStreamBinder }.Deserialize(new MemoryStream(streamHelper.Decompress(ms)));
         }
 
         public string GetFilePath()

@@ -3,7 +3,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace K3.classes
@@ -23,6 +25,15 @@ namespace K3.classes
                     new BinaryFormatter().Serialize(zip, m);
                 return output.ToArray();
             }
+        }
+
+        // Reads back only the MemoryStream that the stored form holds: any other type in the bytes is refused.
+        public static readonly SerializationBinder StoredStreamBinder = new MemoryStreamBinder();
+
+        sealed class MemoryStreamBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName) =>
+                typeName == typeof(MemoryStream).FullName ? typeof(MemoryStream) : throw new SerializationException("Unexpected type in a stored document: " + typeName);
         }
 
         public static byte[] Decompress(MemoryStream ms)

@@ -64,7 +64,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         Group GroupOf(int rowHandle) => groups.ElementAtOrDefault(-rowHandle - 1);
 
-        public object GetRow(int rowHandle) => rowHandle >= 0 ? rows.ElementAtOrDefault(rowHandle) : GroupOf(rowHandle) is Group group ? rows[group.First] : null;
+        // A group row has no record of its own.
+        public object GetRow(int rowHandle) => rowHandle >= 0 ? rows.ElementAtOrDefault(rowHandle) : null;
+
+        public int GetDataRowHandleByGroupRowHandle(int rowHandle) => GroupOf(rowHandle)?.First ?? GridControl.InvalidRowHandle;
 
         public bool GetRowExpanded(int rowHandle) => GroupOf(rowHandle)?.Expanded == true;
 
@@ -99,9 +102,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // Groups by the first sort column's text; EndGrouping's handlers may expand the collapsed groups.
+        // As in WinForms' data binding, only a list is bound: a plain sequence shows no rows.
         internal override void Reload()
         {
-            rows = GridControl.DataSource is IEnumerable items ? items.Cast<object>().ToList() : new List<object>();
+            rows = GridControl.DataSource is IList items ? items.Cast<object>().ToList() : new List<object>();
             groupColumn = GroupCount > 0 && SortInfo.Count > 0 ? SortInfo[0].Column : null;
             groups.Clear();
             if (groupColumn != null)

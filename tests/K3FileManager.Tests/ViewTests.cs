@@ -66,10 +66,12 @@ namespace K3FileManager.Tests
         {
             Ui.Reset();
             tblTeilnehmer customer = new tblTeilnehmer { DisplayName = "Müller GmbH" };
-            Ui.Run(() => Ui.Manager.createNewDocumentsinDB(new[] { "Bericht.docx", "Angebot.docx" }.Select(f => new FileInfo(Path.Combine(Data, f))).ToList()));
+            // A picture in the selection is no Word document: it is passed over, and the wait form closes.
+            Ui.Run(() => Ui.Manager.createNewDocumentsinDB(new[] { "Foto.png", "Bericht.docx", "Angebot.docx" }.Select(f => new FileInfo(Path.Combine(Data, f))).ToList()));
             Ui.Run(() => Ui.All<centralGeneratedDocuments>().ForEach(d => { d.RefTotblTeilnehmerGD = customer; d.Save(); }));
-            SelectAll(2);
+            SelectAll(3);
             Ui.Run(() => ContextMenu("Auswahl zu PDF konvertieren und in Datenbank speichern"));
+            Assert.False(Ui.Run(() => Ui.Field<DevExpress.XtraSplashScreen.SplashScreenManager>("splashScreenManager1").IsSplashFormVisible));
 
             var docs = Ui.All<centralGeneratedDocuments>();
             centralGeneratedDocuments source = docs.Single(d => d.DocName == "Bericht.docx");
@@ -83,6 +85,7 @@ namespace K3FileManager.Tests
             using (PdfDocument read = PdfDocument.Open(pdf.GetMemoryStream().ToArray()))
                 Assert.Contains("Sehr geehrte Frau Müller,", string.Join(" ", read.GetPages().Select(p => p.Text)).Replace("  ", " "));
             Assert.Contains(docs, d => d.DocName == "Angebot.pdf");
+            Assert.Equal(5, docs.Count);
         }
 
         [Fact]
