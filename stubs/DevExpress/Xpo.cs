@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace DevExpress.Xpo
@@ -91,11 +92,22 @@ namespace DevExpress.Xpo
                 records = new Dictionary<string, Dictionary<int, Dictionary<string, object>>>();
                 if (File.Exists(loadedPath))
                     using (FileStream file = File.OpenRead(loadedPath))
-                        records = (Dictionary<string, Dictionary<int, Dictionary<string, object>>>)new BinaryFormatter().Deserialize(file);
+                        records = (Dictionary<string, Dictionary<int, Dictionary<string, object>>>)new BinaryFormatter { Binder = new RecordsBinder() }.Deserialize(file);
             }
             if (!records.TryGetValue(type.FullName, out var table))
                 records[type.FullName] = table = new Dictionary<int, Dictionary<string, object>>();
             return table;
+        }
+
+        // The data file holds only the records' dictionaries: no other type is read from it.
+        sealed class RecordsBinder : SerializationBinder
+        {
+            static readonly Type[] Types = { typeof(Dictionary<string, Dictionary<int, Dictionary<string, object>>>), typeof(Dictionary<int, Dictionary<string, object>>), typeof(Dictionary<string, object>),
+                typeof(KeyValuePair<string, Dictionary<int, Dictionary<string, object>>>), typeof(KeyValuePair<int, Dictionary<string, object>>), typeof(KeyValuePair<string, object>),
+                EqualityComparer<string>.Default.GetType(), EqualityComparer<int>.Default.GetType() };
+
+            public override Type BindToType(string assemblyName, string typeName) =>
+                Types.FirstOrDefault(t => t.FullName == typeName) ?? throw new SerializationException("Unexpected type in the data file: " + typeName);
         }
 
         // The last key given to each type, kept as the one record of a table of its own.
