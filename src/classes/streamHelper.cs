@@ -1,9 +1,9 @@
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraGrid.Views.Grid;
+using System;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
-using System;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
