@@ -16,7 +16,7 @@ using Xunit;
 
 namespace K3FileManager.Tests
 {
-    // Jobs 1 and 2: the grouped listing and the listing for a caller.
+    // The grouped listing and the listing for a caller.
     public class ListTests
     {
         static GridView Grid => Ui.Field<GridView>("gridFiles");

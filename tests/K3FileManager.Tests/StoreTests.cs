@@ -10,7 +10,7 @@ using Xunit;
 
 namespace K3FileManager.Tests
 {
-    // Jobs 3, 4, 5, 6 and 13: adding, dropping and deleting documents.
+    // Adding, dropping and deleting documents.
     public class StoreTests
     {
         static GridView Grid => Ui.Field<GridView>("gridFiles");

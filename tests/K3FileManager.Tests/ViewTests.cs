@@ -13,7 +13,7 @@ using Xunit;
 
 namespace K3FileManager.Tests
 {
-    // Jobs 9 to 12: saved views, conversion to PDF and export.
+    // Saved views, conversion to PDF and export.
     public class ViewTests
     {
         static GridView Grid => Ui.Field<GridView>("gridFiles");

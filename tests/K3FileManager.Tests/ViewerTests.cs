@@ -13,7 +13,7 @@ using Xunit;
 
 namespace K3FileManager.Tests
 {
-    // Jobs 7 and 8: opening documents by double-click, and printing the shown one.
+    // Opening documents by double-click, and printing the shown one.
     public class ViewerTests
     {
         static GridView Grid => Ui.Field<GridView>("gridFiles");
