@@ -270,8 +270,8 @@ namespace K3FileManager
                         documentManagerDetailsWrapper1.tabbedView1.Documents.Last().Caption = dataE.DocName;
                         documentManagerDetailsWrapper1.tabbedView1.Documents.Last().Tag = dataE.centralStorageID;
                         documentManagerDetailsWrapper1.tabbedView1.ActivateDocument(newUcControl);
-                        if (!globaleWerte.Instance().tempSavedFiles.Contains(myPDF.ToString()))
-                            globaleWerte.Instance().tempSavedFiles.Add(myPDF.ToString());
+                        if (!globaleWerte.Instance().tempSavedFiles.Contains(myPDF))
+                            globaleWerte.Instance().tempSavedFiles.Add(myPDF);
                     }
                     catch
                     {
@@ -353,8 +353,7 @@ namespace K3FileManager
             barDictTL.Clear();
             foreach (centralStorageEngine c in cent1)
             {
-                string ansichtsName = string.Empty;
-                ansichtsName = c.DocName.Replace(c.docExt, "");
+                string ansichtsName = c.DocName.Replace(c.docExt, "");
                 BarButtonItem preview = new BarButtonItem();
                 preview.Name = ansichtsName;
                 preview.Tag = ansichtsName;
@@ -433,7 +432,7 @@ namespace K3FileManager
             {
                 if (dataE.docExt.ToLower() == ".docx")
                 {
-                    using (var rtf = new RichEditDocumentServer()) using (var docserver = new RichEditDocumentServer())
+                    using (var rtf = new RichEditDocumentServer())
                     {
                         var tmpE = q.Where(c => c.centralStorageID == dataE.centralStorageID).FirstOrDefault();
                         splashScreenManager1.SetWaitFormDescription(TLS_VerarbeitendesDokuments + tmpE.RefTotblTeilnehmerGD?.DisplayName + " - " + tmpE.DocName);
@@ -533,28 +532,16 @@ namespace K3FileManager
                 switch (newcontrol)
                 {
                     case ucPictureEdit uc:
-                        if (typeof(ucPictureEdit).IsAssignableFrom(newcontrol.GetType()))
-                        {
-                            uc.PrintNow();
-                        }
+                        uc.PrintNow();
                         break;
                     case ucPdfViewer uc:
-                        if (typeof(ucPdfViewer).IsAssignableFrom(newcontrol.GetType()))
-                        {
-                            uc.PrintNow();
-                        }
+                        uc.PrintNow();
                         break;
                     case ucRichEditControl uc:
-                        if (typeof(ucRichEditControl).IsAssignableFrom(newcontrol.GetType()))
-                        {
-                            uc.PrintNow();
-                        }
+                        uc.PrintNow();
                         break;
                     case ucExcelSpreadsheet uc:
-                        if (typeof(ucExcelSpreadsheet).IsAssignableFrom(newcontrol.GetType()))
-                        {
-                            XtraMessageBox.Show("Aufgrund häufiger Skalierungsprobleme werden Excel Tabellen nicht automatisch gedruckt. Nutzen Sie hierfür bitte den K3 ExcelViewer.");
-                        }
+                        XtraMessageBox.Show("Aufgrund häufiger Skalierungsprobleme werden Excel Tabellen nicht automatisch gedruckt. Nutzen Sie hierfür bitte den K3 ExcelViewer.");
                         break;
                 }
                 return;
@@ -573,7 +560,7 @@ namespace K3FileManager
                     if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         var fileNames = openFileDialog.FileNames;
-                        for (global::System.Int32 i = 0; i < fileNames.Length; i++)
+                        for (int i = 0; i < fileNames.Length; i++)
                         {
                             String file_name = fileNames[i];
                             FileInfo f = new FileInfo(file_name);
