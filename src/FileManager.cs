@@ -338,20 +338,20 @@ namespace K3FileManager
 
         private void lblAnsichtenLaden_Click(object sender, EventArgs e) { }
 
-        Dictionary<string, string> barDictTL = new Dictionary<string, string>();
+        Dictionary<string, string> listedViewNames = new Dictionary<string, string>();
 
         private void InitializePopupMenu()
         {
             popupMenu1.ItemLinks.Clear();
             barManager1.Items.Clear();
-            cent1 ??= new XPCollection<centralStorageEngine>();
-            cent1.Criteria = Parse("docExt like '.FMAnsichten'");
-            if (cent1.IsLoaded)
-                cent1.Reload();
+            savedViews ??= new XPCollection<centralStorageEngine>();
+            savedViews.Criteria = Parse("docExt like '.FMAnsichten'");
+            if (savedViews.IsLoaded)
+                savedViews.Reload();
             else
-                cent1.Load();
-            barDictTL.Clear();
-            foreach (centralStorageEngine c in cent1)
+                savedViews.Load();
+            listedViewNames.Clear();
+            foreach (centralStorageEngine c in savedViews)
             {
                 string ansichtsName = c.DocName.Replace(c.docExt, "");
                 BarButtonItem preview = new BarButtonItem();
@@ -359,22 +359,22 @@ namespace K3FileManager
                 preview.Tag = ansichtsName;
                 preview.Caption = ansichtsName;
                 preview.ItemClick += preview_ItemClick1;
-                if (!barDictTL.ContainsKey(ansichtsName))
+                if (!listedViewNames.ContainsKey(ansichtsName))
                 {
-                    barDictTL.Add(ansichtsName, ansichtsName);
+                    listedViewNames.Add(ansichtsName, ansichtsName);
                     barManager1.Items.Add(preview);
                     popupMenu1.ItemLinks.Add(preview);
                 }
             }
         }
 
-        XPCollection<centralStorageEngine> cent1;
+        XPCollection<centralStorageEngine> savedViews;
 
         private void preview_ItemClick1(object sender, ItemClickEventArgs e)
         {
             string docName = e.Item.Tag.ToString();
             this.Cursor = Cursors.WaitCursor;
-            foreach (centralStorageEngine c in cent1)
+            foreach (centralStorageEngine c in savedViews)
             {
                 if (c.DocName.Replace(c.docExt, "") == docName)
                 {
@@ -410,12 +410,12 @@ namespace K3FileManager
 
         private void auswahlZuPDFKonvertierenUndInDatenbankSpeichernToolStripMenuItem_Click(object sender, EventArgs e) // conversion
         {
-            int[] rowsToDelete = gridFiles.GetSelectedRows();
+            int[] selectedRows = gridFiles.GetSelectedRows();
             List<centralGeneratedDocuments> dataEntries = new List<centralGeneratedDocuments>();
             List<int> docIDs = new List<int>();
-            for (int i = 0; i < rowsToDelete.Length; i++)
+            for (int i = 0; i < selectedRows.Length; i++)
             {
-                centralGeneratedDocuments dataE = (centralGeneratedDocuments)(gridFiles.GetRow(rowsToDelete[i]));
+                centralGeneratedDocuments dataE = (centralGeneratedDocuments)(gridFiles.GetRow(selectedRows[i]));
                 if (!dataEntries.Contains(dataE))
                 {
                     dataEntries.Add(dataE);
@@ -503,12 +503,12 @@ namespace K3FileManager
                 else return;
             }
 
-            int[] rowsToDelete = gridFiles.GetSelectedRows();
-            for (int i = 0; i < rowsToDelete.Length; i++)
+            int[] selectedRows = gridFiles.GetSelectedRows();
+            for (int i = 0; i < selectedRows.Length; i++)
             {
 
                 IFormatter formatter = new BinaryFormatter { Binder = streamHelper.StoredStreamBinder };
-                centralGeneratedDocuments dataE = (centralGeneratedDocuments)(gridFiles.GetRow(rowsToDelete[i]));
+                centralGeneratedDocuments dataE = (centralGeneratedDocuments)(gridFiles.GetRow(selectedRows[i]));
                 using (MemoryStream ms = new MemoryStream(dataE.doc))
                 {
                     using (MemoryStream memoryStreamImport = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(ms))))
@@ -528,8 +528,8 @@ namespace K3FileManager
         {
             if (e.Button.Properties.Tag == "Print")
             {
-                var newcontrol = documentManagerDetailsWrapper1.tabbedView1.ActiveDocument?.Control;
-                switch (newcontrol)
+                var activeControl = documentManagerDetailsWrapper1.tabbedView1.ActiveDocument?.Control;
+                switch (activeControl)
                 {
                     case ucPictureEdit uc:
                         uc.PrintNow();
@@ -669,9 +669,9 @@ namespace K3FileManager
         private void dGVFiles_DragDrop(object sender, DragEventArgs e)
         {
             List<FileInfo> allFiles = new List<FileInfo>();
-            foreach (string fper in (string[])e.Data.GetData(DataFormats.FileDrop))
+            foreach (string filePath in (string[])e.Data.GetData(DataFormats.FileDrop))
             {
-                FileInfo f = new FileInfo(fper);
+                FileInfo f = new FileInfo(filePath);
                 allFiles.Add(f);
             }
 
@@ -701,13 +701,13 @@ namespace K3FileManager
                 }
             }
 
-            var query2 = new XPQuery<tblTarifeTeilnehmer>(DevExpress.Xpo.XpoDefault.Session);
+            var tarifQuery = new XPQuery<tblTarifeTeilnehmer>(DevExpress.Xpo.XpoDefault.Session);
             var query = new XPQuery<centralGeneratedDocuments>(DevExpress.Xpo.XpoDefault.Session);
             var q = query.Where(c => docIDs.Contains(c.centralStorageID));
             foreach (var doc in q)
             {
-                var idTarif = doc.centralStorageID;
-                var tarif = query2.Where(c => c.CertificateDocID == idTarif).FirstOrDefault();
+                var docID = doc.centralStorageID;
+                var tarif = tarifQuery.Where(c => c.CertificateDocID == docID).FirstOrDefault();
                 if (tarif != null)
                 {
                     tarif.CertificateDocID = 0;
